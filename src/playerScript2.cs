@@ -1,0 +1,144 @@
+using UnityEngine;
+using System.Collections.Generic;
+/// <summary>
+/// Same as playerScript but driven by Impulso2 and Horizontal2 for the second player.
+/// </summary>
+public class playerScript2 : MonoBehaviour
+{
+
+    public GameObject playerSprite;
+    public GameObject propulsor;
+    public GameObject currentStratosfera;
+    public GameObject currentPlanet;
+    public AudioClip voice1;
+    public AudioClip voice2;
+    public AudioClip teleport;
+    List<AudioClip> clips = new List<AudioClip>();
+    int voiceCount = 0;
+    bool axInUse = false;
+    int direction;
+    float startTime;
+    float timeNow;
+    float interval = 0.5f;
+    float forceFactor = 80;
+    GameObject anotherWall;
+    GameObject teste;
+    public bool touching;
+    bool touchedStratosfera;
+
+    void Start()
+    {
+        clips.Add(voice1);
+        clips.Add(voice2);
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+        // axInUse makes one press give one impulse; holding the axis does nothing until release.
+        if (Input.GetAxisRaw("Impulso2") != 0 && axInUse == false)
+        {
+            playerSprite.GetComponent<Animator>().SetTrigger("impulso");
+            this.GetComponent<Rigidbody2D>().AddForce(playerSprite.transform.up * 5);
+            propulsor.GetComponent<Animator>().SetTrigger("foguinho");
+            // Detaches from the current planet; currentPlanet must be set in the scene before the
+            // first press.
+            currentPlanet.GetComponent<FixedJoint2D>().enabled = false;
+            this.GetComponent<Rigidbody2D>().freezeRotation = true;
+            this.GetComponent<AudioSource>().clip = voice1;
+            this.GetComponent<AudioSource>().Play();
+            axInUse = true;
+        }
+        if (Input.GetAxisRaw("Impulso2") == 0)
+        {
+            axInUse = false;
+        }
+
+        if (touchedStratosfera)
+        {
+            // Pull toward the atmosphere's centre grows with distance; with factor 80, 2 units
+            // away gives 160 times smoothDeltaTime.
+            this.GetComponent<Rigidbody2D>().AddForce((teste.transform.position - transform.position) * forceFactor * Time.smoothDeltaTime);
+        }
+        playerSprite.transform.RotateAround(playerSprite.transform.position, Vector3.forward, Input.GetAxis("Horizontal2") * 4);
+
+
+        if (touching)
+        {
+            waitAndTeleport();
+
+        }
+    }
+
+    /// <summary>
+    /// Called every frame while touching; teleports once 0.5 s have passed since the wall contact.
+    /// </summary>
+    void waitAndTeleport()
+    {
+        timeNow = Time.realtimeSinceStartup;
+        if (timeNow > startTime + interval)
+        {
+            if (direction == 0)
+            {
+                transform.position = new Vector3(anotherWall.transform.position.x - 2, this.gameObject.transform.position.y);
+            }
+            if (direction == 1)
+            {
+                // Direction 1 came from wall2, so the player lands 2 units right of wall at the
+                // same height.
+                transform.position = new Vector3(anotherWall.transform.position.x + 2, this.gameObject.transform.position.y);
+            }
+            touching = false;
+        }
+
+    }
+
+    void OnTriggerEnter2D(Collider2D other)
+    {
+
+        // Ignores the atmosphere of the planet just left, so launching does not pull the ship
+        // straight back.
+        if ((other.gameObject.tag == "estratosfera") && currentStratosfera != other.gameObject)
+        {
+            this.GetComponent<Rigidbody2D>().drag = 20;
+            teste = other.gameObject;
+            touchedStratosfera = true;
+
+        }
+        if (other.gameObject.tag == "orbit")
+        {
+            touchedStratosfera = false;
+            // The captured atmosphere becomes the one to ignore on the next launch.
+            currentStratosfera = teste;
+            this.GetComponent<Rigidbody2D>().freezeRotation = false;
+            // Assumes the orbit trigger is a child object of the planet.
+            currentPlanet = other.gameObject.transform.parent.gameObject;
+            currentPlanet.GetComponent<FixedJoint2D>().enabled = true;
+        }
+        if (other.gameObject.tag == "wormHole")
+        {
+            transform.position = other.GetComponent<wormHoleScript>().anotherWormHole.transform.position;
+
+        }
+        if (other.gameObject.tag == "wall")
+        {
+            anotherWall = GameObject.FindGameObjectWithTag("wall2");
+            touching = true;
+            direction = 0;
+            // Restarts the 0.5 s delay so the fade-out can play before the teleport.
+            startTime = Time.realtimeSinceStartup;
+            playerSprite.GetComponent<Animator>().SetTrigger("fadeOut");
+
+
+        }
+        if (other.gameObject.tag == "wall2")
+        {
+            anotherWall = GameObject.FindGameObjectWithTag("wall");
+            touching = true;
+            direction = 1;
+            startTime = Time.realtimeSinceStartup;
+            playerSprite.GetComponent<Animator>().SetTrigger("fadeOut");
+        }
+    }
+}
