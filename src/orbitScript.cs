@@ -21,7 +21,10 @@ public class orbitScript : MonoBehaviour {
             // The joint is re-enabled by the player script's own orbit handler.
             planet.GetComponent<FixedJoint2D>().connectedBody = other.gameObject.GetComponent<Rigidbody2D>();
             other.GetComponent<Rigidbody2D>().drag = 0;
-            other.GetComponent<playerScript>().currentStratosfera = stratosfera;
+            if (other.GetComponent<playerScript>())
+                other.GetComponent<playerScript>().currentStratosfera = stratosfera;
+            else
+                other.GetComponent<playerScript2>().currentStratosfera = stratosfera;
 
         }
 
