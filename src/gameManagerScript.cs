@@ -91,12 +91,12 @@ public class gameManagerScript : MonoBehaviour {
 
         if (!gameOver)
         {
-            if (timeNow > startTime + interval)
+            while (timeNow > startTime + interval)
             {
-		// Adds 0.1 per tick even if more real time passed; a long frame still counts as one tick.
+		// Adds 0.1 for each 0.1 s of real time that passed, so a long frame counts every tick in it.
 		tempo += 0.1f;
                 timeLabel.text = "Tempo: " + tempo;
-                startTime = timeNow;
+                startTime += interval;
             }
         }
         else {

@@ -23,6 +23,7 @@ public class playerScript2 : MonoBehaviour
     float forceFactor = 80;
     GameObject anotherWall;
     GameObject teste;
+    GameObject arrivedWormHole;
     public bool touching;
     bool touchedStratosfera;
 
@@ -116,10 +117,17 @@ public class playerScript2 : MonoBehaviour
             currentPlanet = other.gameObject.transform.parent.gameObject;
             currentPlanet.GetComponent<FixedJoint2D>().enabled = true;
         }
-        if (other.gameObject.tag == "wormHole")
+        // The exit is a wormhole too: the contact made by arriving on it is ignored once, so the
+        // ship does not bounce straight back.
+        if (other.gameObject.tag == "wormHole" && other.gameObject != arrivedWormHole)
         {
-            transform.position = other.GetComponent<wormHoleScript>().anotherWormHole.transform.position;
+            arrivedWormHole = other.GetComponent<wormHoleScript>().anotherWormHole;
+            transform.position = arrivedWormHole.transform.position;
 
+        }
+        else if (other.gameObject == arrivedWormHole)
+        {
+            arrivedWormHole = null;
         }
         if (other.gameObject.tag == "wall")
         {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -109,12 +110,20 @@ public class JobTests : GameTest
         Assert.Equal(new Vector3(x, 2), Find(ship).transform.position);
     }
 
-    [Fact]
-    public void AWormholeMovesTheShipOntoTheLinkedOne()
+    [Theory]
+    [InlineData("player1")]
+    [InlineData("player2")]
+    public void AWormholeMovesTheShipOntoTheLinkedOne(string ship)
     {
-        Play("hit player1 wormHole1");
+        Play($"hit {ship} wormHole1");
 
-        Assert.Equal(Find("wormHole2").transform.position, Find("player1").transform.position);
+        Assert.Equal(Find("wormHole2").transform.position, Find(ship).transform.position);
+
+        // The contact made by landing on the linked wormhole sends the ship nowhere; the next one does.
+        Play($"hit {ship} wormHole2");
+        Assert.Equal(Find("wormHole2").transform.position, Find(ship).transform.position);
+        Play($"hit {ship} wormHole2");
+        Assert.Equal(Find("wormHole1").transform.position, Find(ship).transform.position);
     }
 
     [Fact]
@@ -146,10 +155,17 @@ public class JobTests : GameTest
     [Fact]
     public void TheTimeLabelRisesATenthEveryTenthOfASecond()
     {
+        float begin = Time.realtimeSinceStartup;
         Play("wait 0.35");
 
         Assert.StartsWith("Tempo: ", Shown("timeLabel"));
         Assert.InRange(float.Parse(Shown("timeLabel").Substring(7), CultureInfo.CurrentCulture), 0.2f, 0.4f);
+
+        // A frame that lasts longer counts every tenth that passed in it.
+        Thread.Sleep(400);
+        Play("");
+        float elapsed = Time.realtimeSinceStartup - begin;
+        Assert.InRange(float.Parse(Shown("timeLabel").Substring(7), CultureInfo.CurrentCulture), elapsed - 0.25f, elapsed);
     }
 
     [Fact]
