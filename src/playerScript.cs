@@ -22,7 +22,7 @@ public class playerScript : MonoBehaviour {
     float interval = 0.5f;
     float forceFactor = 80;
     GameObject anotherWall;
-    GameObject teste;
+    GameObject enteredStratosfera;
     GameObject arrivedWormHole;
     public bool touching;
     bool touchedStratosfera;
@@ -58,7 +58,7 @@ public class playerScript : MonoBehaviour {
         {
             // Pull toward the entered atmosphere's centre scales with distance; with factor 80, 2
             // units away gives 160 times smoothDeltaTime.
-            this.GetComponent<Rigidbody2D>().AddForce((teste.transform.position - transform.position) * forceFactor * Time.smoothDeltaTime);
+            this.GetComponent<Rigidbody2D>().AddForce((enteredStratosfera.transform.position - transform.position) * forceFactor * Time.smoothDeltaTime);
         }
         playerSprite.transform.RotateAround(playerSprite.transform.position, Vector3.forward, Input.GetAxis("Horizontal") * 4);
 
@@ -102,7 +102,7 @@ public class playerScript : MonoBehaviour {
             // High drag slows the ship while it is pulled inward; orbitScript resets it to 0 on
             // capture.
             this.GetComponent<Rigidbody2D>().drag = 20;
-            teste = other.gameObject;
+            enteredStratosfera = other.gameObject;
             touchedStratosfera = true;
 
         }
@@ -110,7 +110,7 @@ public class playerScript : MonoBehaviour {
         {
             touchedStratosfera = false;
             // The captured atmosphere becomes the one to ignore on the next launch.
-            currentStratosfera = teste;
+            currentStratosfera = enteredStratosfera;
             this.GetComponent<Rigidbody2D>().freezeRotation = false;
             // Assumes the orbit trigger is a child of the planet object.
             currentPlanet = other.gameObject.transform.parent.gameObject;

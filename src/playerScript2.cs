@@ -22,7 +22,7 @@ public class playerScript2 : MonoBehaviour
     float interval = 0.5f;
     float forceFactor = 80;
     GameObject anotherWall;
-    GameObject teste;
+    GameObject enteredStratosfera;
     GameObject arrivedWormHole;
     public bool touching;
     bool touchedStratosfera;
@@ -60,7 +60,7 @@ public class playerScript2 : MonoBehaviour
         {
             // Pull toward the atmosphere's centre grows with distance; with factor 80, 2 units
             // away gives 160 times smoothDeltaTime.
-            this.GetComponent<Rigidbody2D>().AddForce((teste.transform.position - transform.position) * forceFactor * Time.smoothDeltaTime);
+            this.GetComponent<Rigidbody2D>().AddForce((enteredStratosfera.transform.position - transform.position) * forceFactor * Time.smoothDeltaTime);
         }
         playerSprite.transform.RotateAround(playerSprite.transform.position, Vector3.forward, Input.GetAxis("Horizontal2") * 4);
 
@@ -103,7 +103,7 @@ public class playerScript2 : MonoBehaviour
         if ((other.gameObject.tag == "estratosfera") && currentStratosfera != other.gameObject)
         {
             this.GetComponent<Rigidbody2D>().drag = 20;
-            teste = other.gameObject;
+            enteredStratosfera = other.gameObject;
             touchedStratosfera = true;
 
         }
@@ -111,7 +111,7 @@ public class playerScript2 : MonoBehaviour
         {
             touchedStratosfera = false;
             // The captured atmosphere becomes the one to ignore on the next launch.
-            currentStratosfera = teste;
+            currentStratosfera = enteredStratosfera;
             this.GetComponent<Rigidbody2D>().freezeRotation = false;
             // Assumes the orbit trigger is a child object of the planet.
             currentPlanet = other.gameObject.transform.parent.gameObject;
