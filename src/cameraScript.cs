@@ -30,7 +30,6 @@ public class cameraScript : MonoBehaviour
 
         if(!gameOver){
             playersDistance = Math.Abs(player.transform.position.y - player2.transform.position.y);
-        float screenDistance = Camera.main.orthographicSize * 2;
 
         // Below a gap of 8 the size is left unchanged, so the view never shrinks back after
         // widening.

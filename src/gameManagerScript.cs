@@ -104,8 +104,7 @@ public class gameManagerScript : MonoBehaviour {
             {
 
                 if(weHaveAWinner){
-                    ScoreDataScript temp = new ScoreDataScript(textField.text, tempo);
-                    SaveLoad.currentSavedGame = temp;
+                    SaveLoad.currentSavedGame = new ScoreDataScript(textField.text, tempo);
                     // Reload before saving so the append goes onto the file's current list.
                     SaveLoad.Load();
                     SaveLoad.Save();
