@@ -93,8 +93,8 @@ public class gameManagerScript : MonoBehaviour {
         {
             while (timeNow > startTime + interval)
             {
-		// Adds 0.1 for each 0.1 s of real time that passed, so a long frame counts every tick in it.
-		tempo += 0.1f;
+		// Adds one interval for each interval of real time that passed, so a long frame counts every tick in it.
+		tempo += interval;
                 timeLabel.text = "Tempo: " + tempo;
                 startTime += interval;
             }
